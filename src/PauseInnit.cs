@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PauseInnit : MonoBehaviour
+{
+   public void Pause()
+   {
+        // A zero time scale halts scaled time, freezing movement and any WaitForSeconds timers.
+        Time.timeScale = 0;
+   }
+
+    public void Resume()
+    {
+        Time.timeScale = 1;
+    }
+
+    /// <summary>
+    /// Restores normal time so a scene loaded after pausing does not start frozen.
+    /// </summary>
+    public void Home()
+    {
+        Time.timeScale = 1;
+    }
+}
