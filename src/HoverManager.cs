@@ -38,7 +38,8 @@ public class HoverManager : MonoBehaviour
         // text gets width 200.
         tipWindow.sizeDelta = new Vector2(tipText.preferredWidth > 200 ? 200 : tipText.preferredWidth, tipText.preferredHeight);
 
-        // The mouse position is passed in but not used, so the tip stays where it was laid out.
+        // Places the tip at the pointer.
+        tipWindow.position = mousePos;
         tipWindow.gameObject.SetActive(true);
     }
 

@@ -48,7 +48,7 @@ public class Movement : MonoBehaviour
         target = transform.position;
     }
 
-    private void OnTriggersEnter2D(Collider2D collision)
+    private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.gameObject.tag == "WINDOW")
         {

@@ -37,7 +37,7 @@ public class OpenWindow : MonoBehaviour
     /// Fires every physics step while overlapping, so a fresh two second coroutine starts each
     /// time.
     /// </summary>
-    private void OnTriggersStay2D(Collider2D collision)
+    private void OnTriggerStay2D(Collider2D collision)
     {
         if (collision.gameObject.tag == "WINDOW")
         {

@@ -15,10 +15,11 @@ public class PauseInnit : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores normal time so a scene loaded after pausing does not start frozen.
+    /// Restores normal time, so the home screen does not start frozen, then loads it.
     /// </summary>
     public void Home()
     {
         Time.timeScale = 1;
+        SceneManager.LoadScene("START");
     }
 }

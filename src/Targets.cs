@@ -42,6 +42,7 @@ public class Targets : MonoBehaviour
         }
         if (collision.gameObject.tag == "WINDOW")
         {
+            fliar.SetActive(false);
             windowText.SetActive(true);
             textEnd.text = "YOU HAVE ESCAPED";
             windowClosed.SetActive(false);
