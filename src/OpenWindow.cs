@@ -15,13 +15,13 @@ public class OpenWindow : MonoBehaviour
     {
         // Runs on every physics step, so a new three minute coroutine starts each step and the
         // window opens 180 seconds after each of them.
-        StartCoroutine(OpenOWindow());
+        StartCoroutine(OpenWindowLater());
     }
 
     /// <summary>
     /// The window opens on its own after 180 seconds, independent of the fruit.
     /// </summary>
-    IEnumerator OpenOWindow()
+    IEnumerator OpenWindowLater()
     {
         yield return new WaitForSeconds(180);
         windowOpened.SetActive(true);
